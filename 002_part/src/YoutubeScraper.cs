@@ -14,7 +14,7 @@ namespace YoutubeScraper
 		{
 			var ret = new YoutubeScraperResult();
 			var keywordEncoded = HttpUtility.UrlEncode(keyword);
-			var url = string.Format("https://www.youtube.com/results?filters=video&search_query={0}&page={1}",
+			var url = string.Format((Environment.GetEnvironmentVariable("YOUTUBE_URL") ?? "https://www.youtube.com") + "/results?filters=video&search_query={0}&page={1}",
 				keywordEncoded, page);
 			using(var r = new SgmlReader())
 			{
