@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -28,6 +30,31 @@ namespace ytstest
             Assert.True(Validation.IsNumeric((object)"1,234"));
             Assert.False(Validation.IsNumeric("cat"));
             Assert.False(Validation.IsNumeric((object)"cat"));
+        }
+
+        [Fact]
+        public void CheckShowsRanksAndKeepsSettingAndLog()
+        {
+            var form = new Form1();
+            File.Delete(form.log.fileName);
+            form.keywordBox.Text = "cat";
+            form.videoIdBox.Lines = new[] { "cat21", "dog01" };
+            form.check();
+            var items = form.list.Items.Cast<string>().ToArray();
+            Assert.Equal(5, form.pb.Value);
+            Assert.Equal(new[] { "cat21\t21\t62486", "dog01\t0\t0", "1\tcat01\t31240" }, items.Take(3));
+            Assert.Equal(Enumerable.Range(1, 22), items.Skip(2).Select(i => int.Parse(i.Split('\t')[0])));
+            Assert.Equal(new[] { form.log.dt + "\tcat\tcat21\t21\t62486", form.log.dt + "\tcat\tdog01\t0\t0" },
+                File.ReadAllLines(form.log.fileName));
+            var reopened = new Form1();
+            Assert.Equal("cat", reopened.keywordBox.Text);
+            Assert.Equal(new[] { "cat21", "dog01" }, reopened.videoIdBox.Lines);
+        }
+
+        [Fact]
+        public void EmptyKeywordGivesEveryVideoZero()
+        {
+            Assert.Equal(0, VideoRankChecker.checkRank("", new ArrayList { "cat01" })["cat01"]);
         }
     }
 }
