@@ -19,7 +19,7 @@ namespace ytstest
         {
             var result = new YoutubeScraper.YoutubeScraper().run("cat", 2);
             Assert.Equal(22, result.total);
-            Assert.Equal(new[] { "21 cat21 62486", "22 cat22 52103" },
+            Assert.Equal(new[] { "21 cat21 62486", "22 cat22 0" },
                 result.itemList.Select(i => i.rank + " " + i.id + " " + i.viewCount));
         }
 

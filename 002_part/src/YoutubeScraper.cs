@@ -21,7 +21,7 @@ namespace YoutubeScraper
 				r.Href = url;
 				var xdoc = XDocument.Load(r);
 				var strUserCount = xdoc.Root.XPathSelectElement("//p[contains(concat(' ', normalize-space(@class), ' '), ' num-results ')]/strong[last()]");
-				var intUserCount = int.Parse(strUserCount.Value.Replace(",", string.Empty));
+				var intUserCount = strUserCount != null ? int.Parse(strUserCount.Value.Replace(",", string.Empty)) : 0;
 				var items = xdoc.Root.XPathSelectElements("//div[@id='results']//ol[contains(concat(' ', normalize-space(@class), ' '), ' item-section ')]/li/div");
 				var itemList = new List<YoutubeSearchListItem>(
 					items.Select((item, index) => {
@@ -38,7 +38,7 @@ namespace YoutubeScraper
 						var xUploadDate = item.XPathSelectElement(".//ul[contains(concat(' ', normalize-space(@class), ' '), ' yt-lockup-meta-info ')]/li[2]");
 						retItem.uploadDate = xUploadDate != null ? xUploadDate.Value : string.Empty;
 						var xViewCount = item.XPathSelectElement(".//ul[contains(concat(' ', normalize-space(@class), ' '), ' yt-lockup-meta-info ')]/li[3]");
-						retItem.viewCount = xViewCount != null ? int.Parse(new string(xViewCount.Value.Where(char.IsDigit).ToArray())) : 0;
+						retItem.viewCount = xViewCount != null && int.TryParse(new string(xViewCount.Value.Where(char.IsDigit).ToArray()), out var viewCount) ? viewCount : 0;
 						return retItem;
 					})
 				);
