@@ -20,8 +20,8 @@ namespace YoutubeScraper
 			{
 				r.Href = url;
 				var xdoc = XDocument.Load(r);
-				var strUserCount = xdoc.Root.XPathSelectElement("//p[contains(concat(' ', normalize-space(@class), ' '), ' num-results ')]/strong[last()]");
-				var intUserCount = strUserCount != null ? int.Parse(strUserCount.Value.Replace(",", string.Empty)) : 0;
+				var xTotal = xdoc.Root.XPathSelectElement("//p[contains(concat(' ', normalize-space(@class), ' '), ' num-results ')]/strong[last()]");
+				var total = xTotal != null ? int.Parse(xTotal.Value.Replace(",", string.Empty)) : 0;
 				var items = xdoc.Root.XPathSelectElements("//div[@id='results']//ol[contains(concat(' ', normalize-space(@class), ' '), ' item-section ')]/li/div");
 				var itemList = new List<YoutubeSearchListItem>(
 					items.Select((item, index) => {
@@ -42,7 +42,7 @@ namespace YoutubeScraper
 						return retItem;
 					})
 				);
-				ret.total = intUserCount;
+				ret.total = total;
 				ret.itemList = itemList;
 			}
 			return ret;

@@ -5,9 +5,9 @@ namespace ytstest
 {
     class keywordSetting
     {
-        public void AddVideoId(string kubun)
+        public void AddVideoId(string id)
         {
-            videoId.Add(kubun);
+            videoId.Add(id);
         }
         public ArrayList videoId = new ArrayList();
     }
