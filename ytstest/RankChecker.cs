@@ -22,7 +22,6 @@ namespace ytstest
                 lb.Text = (pb.Value - 1).ToString();
                 lb.Update();
                 YoutubeScraper.YoutubeScraperResult result = ys.run(keyword, x);
-                result.total.ToString();
                 foreach (var item in result.itemList)
                 {
                     //コレクションへ登録

@@ -27,7 +27,6 @@ namespace ytstest
                     break;
                 }
                 YoutubeScraper.YoutubeScraperResult result = ys.run(keyword, x);
-                result.total.ToString();
                 foreach (var item in result.itemList)
                 {
                     var flag = (string)videoIdsH[item.id];
